@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SelectedTitleScript : MonoBehaviour {
+
+	void OnEnable() {
+
+		GetComponent<TextMesh>().text = Registry.getSelectedVehicle();
+
+		
+	}
+}
