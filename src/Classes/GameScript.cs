@@ -146,6 +146,15 @@ public class GameScript : MonoBehaviour
 
         }
 
+        if (GameManager.instance.isTimeTrackerNeeded() && GameManager.instance.timerTime > 0 && !GameManager.instance.isGameFinished)
+        {
+            GameManager.instance.timerTime -= Time.deltaTime;
+            if (GameManager.instance.timerTime <= 0)
+            {
+                GameManager.instance.timerFinished();
+            }
+        }
+
         if (Time.timeScale == 0)
         {
             currentVehicleAudio.enabled = false;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class PlayerModel {
 
@@ -62,4 +63,47 @@ public class PlayerModel {
 		PlayerPrefs.SetInt("total_stars", starCount);
 	}
 
+}
+
+public static class Registry {
+
+	private static string selectedVehicle = string.Empty;
+
+	private static Dictionary<string, int> ints = new Dictionary<string, int>();
+
+	private static Dictionary<string, float> floats = new Dictionary<string, float>();
+
+	public static Vector3 vehicleCurrentPosition;
+
+	public static Quaternion cameraRotation;
+
+	public static string getSelectedVehicle(){
+		return selectedVehicle;
+	}
+
+	public static void setSelectedVehicle(string name){
+		selectedVehicle = name;
+		PlayerPrefs.SetString("selected_vehicle", name);
+	}
+
+	public static string getSelectedOrSavedVehicle(){
+		if (selectedVehicle == string.Empty) {
+			selectedVehicle = PlayerPrefs.GetString("selected_vehicle");
+		}
+		return selectedVehicle;
+	}
+
+	public static int getInt(string key){
+		int value;
+		ints.TryGetValue(key, out value);
+		return value;
+	}
+
+	public static void setInt(string key, int value){
+		ints[key] = value;
+	}
+
+	public static void setFloat(string key, float value){
+		floats[key] = value;
+	}
 }

@@ -28,6 +28,8 @@ public class MenuInputManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
+		scrollerVector = Vector3.Lerp (scrollerVector, Vector3.zero, Time.deltaTime * inertionFactor);
+
 		if (disableEvents) {
 			return;
 		}
@@ -62,6 +64,7 @@ public class MenuInputManager : MonoBehaviour {
 		
 				if (Input.touchCount > 0 && Input.GetTouch (0).phase == TouchPhase.Moved) {
 			
+						scrollerVector = Input.GetTouch (0).deltaPosition * sensetivity;
 			
 						ray = Camera.main.ScreenPointToRay (Input.GetTouch (0).position);
 						RaycastHit hit1;

@@ -23,10 +23,16 @@ public class MenuPageManager : UIElement {
 
 	private bool adShowingDone;
 
+	private static bool adsInitDone = false;
+
 
 	// Use this for initialization
 	void Start () {
 
+		if (!adsInitDone) {
+			adsInitDone = true;
+			AdsController.init();
+		}
 
 		totalStarsText.text = PlayerModel.instance.getTotalStars() + " points";
 
