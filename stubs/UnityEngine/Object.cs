@@ -245,8 +245,6 @@ namespace UnityEngine
             set { localRotation = parent == null ? value : Quaternion.Inverse(parent.rotation) * value; }
         }
 
-        public int childCount { get { return children.Count; } }
-
         public Transform GetChild(int index) { return children[index]; }
     }
 }

@@ -14,7 +14,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
     }
 
     public class Collider : Component
@@ -66,14 +65,9 @@ namespace UnityEngine
         {
             var o = ray.origin;
             hitInfo = new RaycastHit();
-            var hits = Engine.objects.Where(x => x.activeInHierarchy).SelectMany(x => x.components.OfType<BoxCollider>())
+            hitInfo.collider = Engine.objects.Where(x => x.activeInHierarchy).SelectMany(x => x.components.OfType<BoxCollider>())
                 .Where(b => b.min.x <= o.x && o.x <= b.max.x && b.min.y <= o.y && o.y <= b.max.y && b.max.z >= o.z)
-                .OrderBy(b => b.min.z);
-            foreach (var hit in hits.Take(1))
-            {
-                hitInfo.collider = hit;
-                hitInfo.point = new Vector3(o.x, o.y, Mathf.Max(hit.min.z, o.z));
-            }
+                .OrderBy(b => b.min.z).FirstOrDefault();
             return hitInfo.collider != null;
         }
     }

@@ -39,7 +39,7 @@ namespace UnityEngine
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-    public enum KeyCode { None, Space, C, R }
+    public enum KeyCode { Space, C, R }
 
     public struct Touch
     {
