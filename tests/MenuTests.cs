@@ -64,6 +64,8 @@ public class MenuTests : GameTest
         Assert.NotNull(shown("LevelsPage"));
         run("tap BackToCars", "tap FreeModeStart");
         Assert.Equal(2, count("unity_ad_failed"));
+        run("tap BackToCars", "tap Next");
+        Assert.Equal("Points needed: 8", text("Title"));
     }
 
     [Fact]

@@ -49,8 +49,11 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             foreach (var b in behaviours().Where(b => !b.started))
             {
-                b.started = true;
-                call(b, "Start");
+                if (b.live)
+                {
+                    b.started = true;
+                    call(b, "Start");
+                }
             }
             if (Time.timeScale > 0)
             {
