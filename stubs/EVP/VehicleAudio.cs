@@ -17,7 +17,6 @@ namespace EVP
 
         void Update()
         {
-            if (vehicle == null) return;
             float speed = vehicle.speed, absSpeed = Mathf.Abs(speed);
             if (absSpeed < 0.5f)
                 simulatedGear = 0;

@@ -5,8 +5,8 @@ namespace UnityEngine.Purchasing
 {
     public enum ProductType { Consumable, NonConsumable, Subscription }
     public enum PurchaseProcessingResult { Complete, Pending }
-    public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+    public enum PurchaseFailureReason { PaymentDeclined }
+    public enum InitializationFailureReason { PurchasingUnavailable }
 
     public interface IStoreListener
     {
@@ -34,15 +34,14 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public readonly string id, storeSpecificId;
-        public readonly ProductType type;
-        public ProductDefinition(string id, ProductType type) { this.id = id; storeSpecificId = id; this.type = type; }
+        public ProductDefinition(string id) { this.id = id; storeSpecificId = id; }
     }
 
     public class Product
     {
         public readonly ProductDefinition definition;
         public bool availableToPurchase;
-        public Product(ProductDefinition definition, bool availableToPurchase) { this.definition = definition; this.availableToPurchase = availableToPurchase; }
+        public Product(ProductDefinition definition) { this.definition = definition; availableToPurchase = true; }
     }
 
     public class ProductCollection
@@ -65,7 +64,7 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            products.Add(new ProductDefinition(id, type));
+            products.Add(new ProductDefinition(id));
             return this;
         }
     }
@@ -77,7 +76,7 @@ namespace UnityEngine.Purchasing
 
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
-            var products = builder.products.ConvertAll(d => new Product(d, true)).ToArray();
+            var products = builder.products.ConvertAll(d => new Product(d)).ToArray();
             listener.OnInitialized(new StoreController(listener, new ProductCollection(products)), new ExtensionProvider());
         }
 

@@ -14,8 +14,6 @@ namespace UnityEngine
         {
             return ((GameObject)original).clone(null);
         }
-
-        public override string ToString() { return name; }
     }
 
     public class GameObject : Object

@@ -6,9 +6,7 @@ namespace UnityEngine
 {
     public struct Ray
     {
-        public Vector3 origin, direction;
-
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
+        public Vector3 origin;
     }
 
     public struct RaycastHit
@@ -49,7 +47,7 @@ namespace UnityEngine
         public Ray ScreenPointToRay(Vector3 position)
         {
             var c = transform.position;
-            return new Ray(new Vector3(c.x + (position.x / Screen.width * 2 - 1) * halfWidth, c.y + (position.y / Screen.height * 2 - 1) * orthographicSize, c.z), Vector3.forward);
+            return new Ray { origin = new Vector3(c.x + (position.x / Screen.width * 2 - 1) * halfWidth, c.y + (position.y / Screen.height * 2 - 1) * orthographicSize, c.z) };
         }
 
         public Vector3 WorldToScreenPoint(Vector3 position)

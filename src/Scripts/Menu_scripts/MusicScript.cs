@@ -9,9 +9,6 @@ public class MusicScript : MonoBehaviour {
 	}
 
 	public static void pause () {
-		AudioSource source = current != null ? current.GetComponent<AudioSource> () : null;
-		if (source != null) {
-			source.Pause ();
-		}
+		current.GetComponent<AudioSource> ().Pause ();
 	}
 }
