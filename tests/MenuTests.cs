@@ -163,7 +163,7 @@ public class MenuTests : GameTest
     public void paidRemoveAdsRemovesThemForGood()
     {
         UnityPurchasing.paysForTest = true;
-        run("tap RemoveAdsButton");
+        run("load menu", "tap RemoveAdsButton");
         Assert.Contains("Dialog: Purchase Completed", said);
         Assert.True(AdsController.isRemoved);
         Assert.Null(shown("RemoveAdsButton"));

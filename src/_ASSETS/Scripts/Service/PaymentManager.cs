@@ -27,9 +27,7 @@ public class PaymentManager : MonoBehaviour, IStoreListener {
 
 	public static void registerProduct(ProductInfo product) {
 
-		if (!products.ContainsKey(product.id)) {
-			products.Add(product.id, product);
-		}
+		products[product.id] = product;
 	}
 
 	void Start() {
