@@ -218,7 +218,6 @@ public class GameScript : MonoBehaviour
 
         float handBrakeInput = Mathf.Clamp01(InputManager.handBrake);
 
-        float brake = 0.0f;
         float forward = 0.0f;
         float reverse = 0.0f;
 

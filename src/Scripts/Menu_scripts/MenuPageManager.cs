@@ -70,7 +70,7 @@ public class MenuPageManager : UIElement {
 			}
 
 			loadingInnerTitle.text = GameManager.instance.getCurrentLevel().gameType.ToUpper();
-			loadingDescription.text = GameManager.instance.getCurrentLevel().description;;
+			loadingDescription.text = GameManager.instance.getCurrentLevel().description;
 
 			return;
 		

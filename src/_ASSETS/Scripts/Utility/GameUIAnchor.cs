@@ -17,7 +17,7 @@ public class GameUIAnchor : MonoBehaviour {
 
 	void doRefresh(){
 
-		ratio = (float) Screen.width / (float) Screen.height;
+		ratio = (float) Screen.width / Screen.height;
 
 		if (right){
 			transform.position = new Vector3(ratio / 2.0f, transform.position.y, transform.position.z);

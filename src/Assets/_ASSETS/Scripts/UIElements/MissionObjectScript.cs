@@ -19,7 +19,6 @@ public class MissionObjectScript : UIElement {
 	public void startMission(){
 
 		int id = levelModel.id;
-		Level prevLevel = Levels.instance.getByIndex(id <= 0 ? 0 : id - 1);
 
 
 		if (id == 0 || PlayerModel.instance.getLevelStars(Registry.getSelectedVehicle(), id <= 0 ? 0 : id - 1) >= 1 || GameSettings.unlockAll){
