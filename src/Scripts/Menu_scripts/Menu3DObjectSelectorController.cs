@@ -17,7 +17,7 @@ public class Menu3DObjectSelectorController : UIElement {
 
 	private List<GameObject> slideGameObjects = new List<GameObject> ();
 
-	private Dictionary<string, GameObject> brandGameObjcets = new Dictionary<string, GameObject>();
+	private Dictionary<string, GameObject> brandGameObjects = new Dictionary<string, GameObject>();
 
 
 	void  Start () {
@@ -64,10 +64,10 @@ public class Menu3DObjectSelectorController : UIElement {
 		
 		foreach (string vehicleName in Vehicles.instance.getVehicleNames()) {
 
-			GameObject objF3d;
-			if (slidesDictionary.TryGetValue(vehicleName, out objF3d)) {
+			GameObject slideGameObject;
+			if (slidesDictionary.TryGetValue(vehicleName, out slideGameObject)) {
 
-				slideGameObjects.Add(objF3d);
+				slideGameObjects.Add(slideGameObject);
 				
 				
 			}
@@ -80,12 +80,12 @@ public class Menu3DObjectSelectorController : UIElement {
 		Transform[] brands = brandContainer.GetComponentsInChildren<Transform> (true);
 
 
-		brandGameObjcets = new Dictionary<string, GameObject>();
+		brandGameObjects = new Dictionary<string, GameObject>();
 
 		for (int i = 0; i < brands.Length; i++) {
 			
 			if(brands [i].name != "Icon" && brands [i].name != "Text"){
-				brandGameObjcets.Add(brands [i].name, brands [i].gameObject);
+				brandGameObjects.Add(brands [i].name, brands [i].gameObject);
 			}
 
 		}
@@ -185,7 +185,7 @@ public class Menu3DObjectSelectorController : UIElement {
 
 	private void setBrandActive(string name, bool state){
 		GameObject obj;
-		brandGameObjcets.TryGetValue(name, out obj);
+		brandGameObjects.TryGetValue(name, out obj);
 		if (obj != null) {
 			obj.SetActive(state);
 		}

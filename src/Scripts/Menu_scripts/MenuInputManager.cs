@@ -47,10 +47,10 @@ public class MenuInputManager : MonoBehaviour {
 				
 				if (Input.touchCount > 0 && Input.GetTouch (0).phase == TouchPhase.Ended) {
 						ray = Camera.main.ScreenPointToRay (Input.GetTouch (0).position);
-						RaycastHit hit1;
-						if (Physics.Raycast (ray, out hit1)) {
+						RaycastHit hit;
+						if (Physics.Raycast (ray, out hit)) {
 								try {
-										hit1.collider.gameObject.GetComponent<UIElement> ().Click ();			
+										hit.collider.gameObject.GetComponent<UIElement> ().Click ();			
 			
 								} catch (System.Exception) {
 								}
@@ -67,10 +67,10 @@ public class MenuInputManager : MonoBehaviour {
 						scrollerVector = Input.GetTouch (0).deltaPosition * sensetivity;
 			
 						ray = Camera.main.ScreenPointToRay (Input.GetTouch (0).position);
-						RaycastHit hit1;
-						if (Physics.Raycast (ray, out hit1)) {
+						RaycastHit hit;
+						if (Physics.Raycast (ray, out hit)) {
 								try {
-										hit1.collider.gameObject.GetComponent<UIElement> ().Slide (Input.GetTouch (0).deltaPosition);			
+										hit.collider.gameObject.GetComponent<UIElement> ().Slide (Input.GetTouch (0).deltaPosition);			
 			
 								} catch (System.Exception) {
 								}

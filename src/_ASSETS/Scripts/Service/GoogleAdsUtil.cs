@@ -12,10 +12,10 @@ public class GoogleAdsUtil  {
 
 		GoogleMobileAd.Init();
 		
-		GoogleMobileAd.OnInterstitialLoaded += instance.OnInterstisialsLoaded;
+		GoogleMobileAd.OnInterstitialLoaded += instance.OnInterstitialLoaded;
 		GoogleMobileAd.OnInterstitialFailedLoading += instance.OnInterstitialFailedLoading;
-		GoogleMobileAd.OnInterstitialOpened += instance.OnInterstisialsOpen;
-		GoogleMobileAd.OnInterstitialClosed += instance.OnInterstisialsClosed;
+		GoogleMobileAd.OnInterstitialOpened += instance.OnInterstitialOpened;
+		GoogleMobileAd.OnInterstitialClosed += instance.OnInterstitialClosed;
 	}
 
 	public static bool showInterstitial() {
@@ -41,7 +41,7 @@ public class GoogleAdsUtil  {
 		}
 	}
 
-	void OnInterstisialsLoaded() {
+	void OnInterstitialLoaded() {
 		NativeController.trackEvent("google_ad_loaded");
 		if (showAfterLoading) {
 			showInterstitial();
@@ -53,11 +53,11 @@ public class GoogleAdsUtil  {
 		NativeController.trackEvent("google_ad_failed");
 	}
 
-	void OnInterstisialsOpen() {
+	void OnInterstitialOpened() {
 		TimerUtil.pause();
 	}
 
-	void OnInterstisialsClosed() {
+	void OnInterstitialClosed() {
 		TimerUtil.release();
 	}
 }
